@@ -100,4 +100,13 @@ namespace ObdaNia.Pool
             return x != null && x.gameObject.activeSelf;
         }
     }
+
+    /// <summary>
+    /// Called by PoolObject: Initialize on every Get, Release after deactivation.
+    /// </summary>
+    public interface IPoolObjectEventHandler
+    {
+        void Initialize();
+        void Release();
+    }
 }

@@ -5,11 +5,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Dranonor;
 
-using _myProject.Script.Sound;
 using _myProject.Script._DataBase;
-using _myProject.Script._Const;
 using _myProject.Script.SceneMain.Phase.Main;
-using Cysharp.Threading.Tasks;
 
 
 namespace _myProject.Script.SceneMain
@@ -34,7 +31,7 @@ namespace _myProject.Script.SceneMain
         {
             // The view is reset in Initialize, before In builds the phase that uses it.
             mainPhaseView.ViewReset();
-            yield break;
+            yield return AddressableAsset.Initialize();
         }
 
         public override IEnumerator Apply(Param param)

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using Script.Addressable;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using _myProject.Script._Const;
 using _myProject.Script._DataBase;
 using  Dranonor;
+using _myProject.Script.SceneTitle.Phase.Main;
 
 namespace _myProject.Script.SceneTitle
 {
@@ -16,6 +16,12 @@ namespace _myProject.Script.SceneTitle
     {
         public override IEnumerator Apply(Param param)
         {
+            yield break;
+        }
+
+        public override IEnumerator In()
+        {
+            scenePhaseManager.CngPhase(new TitleMainPhase());
             yield break;
         }
         

@@ -56,7 +56,8 @@ namespace _myProject.Script.SceneMain.Phase.Main
             // playVideoNo is set before the loop, so the end-of-clip handler sees the new motion
             // even while this coroutine is still waiting.
             movieSettingData.playVideoNo = pushNo;
-            for (int k = 0; k < setCharaMovieWin.videoCount; k++)
+            // The clip lists hold one entry a loaded motion: one in the trial build, videoCount otherwise.
+            for (int k = 0; k < movieSettingData.saveVideoClips.Count; k++)
             {
                 VideoClip setClip = movieSettingData.saveVideoClips[k];
                 AudioClip seAudioClip = movieSettingData.saveSeAudioClips[k];

@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using Dranonor;
 using Dranonor.Phase;
-using _myProject.Script._Const;
 using _myProject.Script._DataBase;
-using _myProject.Script.Sound;
 using _myProject.Script.SceneMain;
 using _myProject.Script.SceneMain.Phase.Main;
-using Cysharp.Threading.Tasks;
 using DG.Tweening;
 
 namespace _myProject.Script.SceneTitle.Phase.Main
