@@ -12,18 +12,18 @@ namespace UnityEngine.Rendering
 
     public class VolumeProfile : Object
     {
-        public List<VolumeComponent> components { get; } = new List<VolumeComponent>();
+        private readonly List<VolumeComponent> _components = new List<VolumeComponent>();
 
         public T Add<T>() where T : VolumeComponent, new()
         {
             var component = new T();
-            components.Add(component);
+            _components.Add(component);
             return component;
         }
 
         public bool TryGet<T>(out T component) where T : VolumeComponent
         {
-            component = components.OfType<T>().FirstOrDefault();
+            component = _components.OfType<T>().FirstOrDefault();
             return component != null;
         }
     }

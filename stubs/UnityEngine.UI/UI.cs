@@ -11,11 +11,7 @@ namespace UnityEngine.UI
 
         public Color color { get; set; } = Color.white;
         public RectTransform rectTransform => (RectTransform)transform;
-        public Material material
-        {
-            get => _material ??= new Material();
-            set => _material = value;
-        }
+        public Material material => _material ??= new Material();
     }
 
     public class Image : Graphic
@@ -39,7 +35,7 @@ namespace UnityEngine.UI
 
     public struct Navigation
     {
-        public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
+        public enum Mode { None = 0, Explicit = 4 }
 
         public Mode mode { get; set; }
         public Selectable selectOnUp { get; set; }

@@ -64,7 +64,6 @@ namespace UnityEngine
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size = Vector2.one;
-        public Vector2 offset;
     }
 
     public struct RaycastHit2D
@@ -86,7 +85,7 @@ namespace UnityEngine
             {
                 if (!box.enabled || (layerMask & (1 << box.gameObject.layer)) == 0) continue;
                 var s = box.transform.lossyScale;
-                Vector2 center = box.transform.position + new Vector3(box.offset.x * s.x, box.offset.y * s.y);
+                Vector2 center = box.transform.position;
                 var half = new Vector2(box.size.x * s.x / 2, box.size.y * s.y / 2);
                 if (Slab(origin.x, dir.x, center.x - half.x, center.x + half.x, out var n1, out var f1) &&
                     Slab(origin.y, dir.y, center.y - half.y, center.y + half.y, out var n2, out var f2))
@@ -161,8 +160,7 @@ namespace UnityEngine
             if (!Directory.Exists(dir)) return null;
             var file = Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault();
             if (file == null) return null;
-            Object asset = systemTypeInstance == typeof(Sprite) ? new Sprite() : new Texture();
-            asset.name = path;
+            var asset = new Texture { name = path };
             return systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
         }
     }

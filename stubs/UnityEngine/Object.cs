@@ -52,7 +52,7 @@ namespace UnityEngine
 
         private static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
         {
-            var clone = new GameObject(source.name + (source.transform.parent == null || map.Count == 0 ? "(Clone)" : ""));
+            var clone = new GameObject(source.name + (map.Count == 0 ? "(Clone)" : ""));
             clone.activeSelf = false;
             clone.layer = source.layer;
             map[source] = clone;

@@ -109,7 +109,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; } = 1f / 60;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedDeltaTime { get; } = 0.02f;
         public static float time { get; internal set; }
         public static int frameCount { get; internal set; }
     }
@@ -222,9 +222,8 @@ namespace UnityEngine
                     case WaitForSeconds w:
                         _resumeAt = Time.time + w.seconds;
                         return;
-                    case CustomYieldInstruction c:
-                        if (c.keepWaiting) return;
-                        continue;
+                    case CustomYieldInstruction _:
+                        return;
                     case Coroutine c:
                         if (!c.done) return;
                         continue;
