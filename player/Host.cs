@@ -168,8 +168,6 @@ namespace Player
                     return F($"value={s.value}");
                 case TextMeshProUGUI tmp:
                     return $"text=\"{tmp.text}\"";
-                case Text uiText:
-                    return $"text=\"{uiText.text}\"";
                 case CanvasGroup g:
                     return F($"alpha={g.alpha:F2}");
                 case Canvas c:

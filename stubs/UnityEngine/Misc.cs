@@ -35,7 +35,7 @@ namespace UnityEngine
                 p.y + (position.y / Screen.height * 2 - 1) * orthographicSize, position.z);
         }
 
-        public Vector3 WorldToScreenPoint(Vector3 position)
+        internal Vector3 WorldToScreenPoint(Vector3 position)
         {
             var p = transform.position;
             return new Vector3(((position.x - p.x) / HalfWidth + 1) / 2 * Screen.width,

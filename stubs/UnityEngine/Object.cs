@@ -196,7 +196,7 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled => _enabled && gameObject.activeInHierarchy;
+        internal bool isActiveAndEnabled => _enabled && gameObject.activeInHierarchy;
 
         internal void Activate()
         {
@@ -307,7 +307,7 @@ namespace UnityEngine
             gameObject.RefreshActive();
         }
 
-        public Vector3 lossyScale => _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale);
+        internal Vector3 lossyScale => _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale);
 
         public Vector3 position
         {

@@ -110,8 +110,8 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; } = 1f / 60;
         public static float fixedDeltaTime { get; } = 0.02f;
-        public static float time { get; internal set; }
-        public static int frameCount { get; internal set; }
+        internal static float time { get; set; }
+        internal static int frameCount { get; set; }
     }
 
     public static class Screen
