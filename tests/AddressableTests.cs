@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Script.Addressable;
 using UnityEngine;
+using UnityEngine.AddressableAssets;
 using UnityEngine.Video;
 using Xunit;
 
@@ -52,6 +55,26 @@ namespace Tests
             Assert.Equal(new[] { "Movie/Ka/Movie_1", "Movie/Ka/Movie_2", "Movie/Ka/Movie_3", "Movie/Ka/Movie_4", "Movie/Ka/Movie_5", "Movie/Ka/Movie_End_3" }, names);
             Assert.Null(load.Result);
             Assert.True(failed);
+        }
+
+        [Fact]
+        public void LoadMultipleSpriteHandsOnTheSpritesOfAnImage()
+        {
+            var content = Path.Combine(DataPath, "Addressable");
+            Directory.CreateDirectory(Path.Combine(content, "Image"));
+            File.WriteAllBytes(Path.Combine(content, "Image", "Sheet.png"), new byte[0]);
+            var original = Addressables.ContentPath;
+            IList<Sprite> sprites = null;
+            try
+            {
+                Addressables.ContentPath = content;
+                AddressableAsset.LoadMultipleSprite("Image/Sheet", result => sprites = result);
+            }
+            finally
+            {
+                Addressables.ContentPath = original;
+            }
+            Assert.Equal("Image/Sheet", Assert.Single(sprites).name);
         }
 
         [Fact]

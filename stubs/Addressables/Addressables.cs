@@ -2,7 +2,8 @@
 // The catalog is the files under the app's Addressable content folder, each keyed by its path there
 // without extension; a label is a folder and stands for every asset under it. Loads finish at once.
 // Nothing decodes the files: a video or audio clip is named after its key and, the project's art being
-// blank placeholders, has the fixed length PlaceholderLength (5 seconds).
+// blank placeholders, has the fixed length PlaceholderLength (5 seconds). An image is one sprite named
+// after its key, and its list of sprites holds that one, as nothing here slices a texture.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -83,7 +84,9 @@ namespace UnityEngine.AddressableAssets
         public static AsyncOperationHandle<TObject> LoadAssetAsync<TObject>(object key)
         {
             Catalog().TryGetValue(key as string ?? "", out var file);
-            return new AsyncOperationHandle<TObject>().Complete(file != null && Load(key.ToString(), file) is TObject asset ? asset : default);
+            object loaded = file == null ? null : Load(key.ToString(), file);
+            if (loaded is Sprite sprite && typeof(TObject) == typeof(IList<Sprite>)) loaded = new List<Sprite> { sprite };
+            return new AsyncOperationHandle<TObject>().Complete(loaded is TObject asset ? asset : default);
         }
 
         /// <summary>Loads every asset of the type under the label's folder; none gives a failed handle.</summary>
@@ -108,6 +111,9 @@ namespace UnityEngine.AddressableAssets
                     break;
                 case ".wav": case ".ogg": case ".mp3":
                     asset = new AudioClip(key, PlaceholderLength);
+                    break;
+                case ".png": case ".jpg":
+                    asset = new Sprite { name = key };
                     break;
                 default:
                     return null;

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine.InputSystem
 {
-    public enum InputActionType { Value, Button, PassThrough }
+    public enum InputActionType { Button, PassThrough }
 
     public class InputAction
     {

@@ -7,7 +7,7 @@ namespace UnityEngine.Rendering
 {
     public class Volume : Behaviour
     {
-        public VolumeProfile profile { get; set; } = new VolumeProfile();
+        public VolumeProfile profile { get; } = new VolumeProfile();
     }
 
     public class VolumeProfile : Object
@@ -33,10 +33,7 @@ namespace UnityEngine.Rendering
         public bool active { get; set; } = true;
     }
 
-    public class VolumeParameter<T>
-    {
-        public virtual T value { get; set; }
-    }
+    public class VolumeParameter<T> { }
 
     public class ClampedFloatParameter : VolumeParameter<float>
     {
@@ -50,7 +47,7 @@ namespace UnityEngine.Rendering
             this.value = value;
         }
 
-        public override float value
+        public float value
         {
             get => _value;
             set => _value = System.Math.Clamp(value, _min, _max);

@@ -19,9 +19,10 @@ namespace UnityEngine.UI
         public Sprite sprite { get; set; }
     }
 
+    /// <summary>Nothing is drawn: the texture is not kept.</summary>
     public class RawImage : Graphic
     {
-        public Texture texture { get; set; }
+        public Texture texture { set { } }
     }
 
     public class Text : Graphic
@@ -35,7 +36,7 @@ namespace UnityEngine.UI
 
     public struct Navigation
     {
-        public enum Mode { None = 0, Explicit = 4 }
+        public enum Mode { Explicit = 4 }
 
         public Mode mode { get; set; }
         public Selectable selectOnUp { get; set; }
@@ -62,7 +63,7 @@ namespace UnityEngine.UI
     {
         public class ButtonClickedEvent : UnityEvent { }
 
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
 
         public void OnPointerClick(PointerEventData eventData)
         {
@@ -76,10 +77,10 @@ namespace UnityEngine.UI
 
         private float _value;
 
-        public float minValue { get; set; }
+        public float minValue { get; }
         public float maxValue { get; set; } = 1;
         public bool wholeNumbers { get; set; }
-        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
+        public SliderEvent onValueChanged { get; } = new SliderEvent();
 
         /// <summary>Kept inside the range (and whole when wholeNumbers); listeners hear only a change.</summary>
         public float value

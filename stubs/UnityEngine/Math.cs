@@ -79,7 +79,7 @@ namespace UnityEngine
     {
         private static readonly System.Random Source = new System.Random();
 
-        /// <summary>Between 0 and 1, both included.</summary>
+        /// <summary>From 0 up to, but not including, 1.</summary>
         public static float value => (float)Source.NextDouble();
     }
 }

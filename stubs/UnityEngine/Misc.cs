@@ -193,13 +193,3 @@ namespace UnityEngine.SceneManagement
     /// <summary>Imported by the scenes only; the start program loads scenes.</summary>
     public static class SceneManager { }
 }
-
-namespace UnityEngine.Serialization
-{
-    /// <summary>Imported only.</summary>
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class FormerlySerializedAsAttribute : Attribute
-    {
-        public FormerlySerializedAsAttribute(string oldName) { }
-    }
-}

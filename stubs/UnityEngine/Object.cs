@@ -45,6 +45,11 @@ namespace UnityEngine
             var clone = CloneTree(source, map);
             foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)))
                 CopyFields(pair.Key, pair.Value, map);
+            if (worldPositionStays)
+            {
+                clone.transform.localPosition = source.transform.position;
+                clone.transform.localScale = source.transform.lossyScale;
+            }
             clone.transform.SetParent(parent, worldPositionStays);
             clone.SetActive(source.activeSelf);
             return (T)map[original];
@@ -71,11 +76,13 @@ namespace UnityEngine
             return clone;
         }
 
+        /// <summary>Copies the serialized fields (public or [SerializeField], not delegates), as Unity does.</summary>
         private static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
         {
             for (var t = from.GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
+                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                     var value = f.GetValue(from);
                     if (value is Object o && map.TryGetValue(o, out var mapped)) value = mapped;
                     f.SetValue(to, value);
@@ -181,7 +188,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        private bool _enabled = true;
+        [SerializeField] private bool _enabled = true;
         internal bool awoken;
 
         public bool enabled

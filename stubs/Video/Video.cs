@@ -28,7 +28,7 @@ namespace UnityEngine.Video
         public double time { get; set; }
         public bool isPrepared { get; private set; }
         public bool isPlaying { get; private set; }
-        public RenderTexture targetTexture { get; set; }
+        public RenderTexture targetTexture { set { } }
 
         /// <summary>A new clip must be prepared again; a player that was playing goes on with it once prepared.</summary>
         public VideoClip clip
