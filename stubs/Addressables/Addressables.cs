@@ -59,7 +59,7 @@ namespace UnityEngine.AddressableAssets
 {
     public static class Addressables
     {
-        public const float PlaceholderLength = 5f;
+        internal const float PlaceholderLength = 5f;
 
         /// <summary>The Addressable content folder, beside the program by default.</summary>
         public static string ContentPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "Addressable");

@@ -33,9 +33,7 @@ namespace UnityEngine.Rendering
         public bool active { get; set; } = true;
     }
 
-    public class VolumeParameter<T> { }
-
-    public class ClampedFloatParameter : VolumeParameter<float>
+    public class ClampedFloatParameter
     {
         private readonly float _min, _max;
         private float _value;

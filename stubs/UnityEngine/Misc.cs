@@ -20,7 +20,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         private static readonly List<Camera> All = new List<Camera>();
-        public float orthographicSize = 5;
+        internal float orthographicSize = 5;
 
         public Camera() { All.Add(this); }
 
