@@ -47,9 +47,8 @@ public class N_Fade : MonoBehaviour
         float _addTime = 0;
         while (_addTime < time)
         {
-            // Advances by the fixed timestep once per frame, e.g. a 0.02 step and a time of 1 take
-            // 50 frames.
-            _addTime += Time.fixedDeltaTime;
+            // Advances by the frame's time, so the fade takes the requested time at any frame rate.
+            _addTime += Time.deltaTime;
             // Falls from 1 toward 0, e.g. time 1 after 0.25 elapsed gives 0.75; the last step can
             // go below 0.
             _cutoutRange = 1 - (_addTime / time);
@@ -70,7 +69,7 @@ public class N_Fade : MonoBehaviour
         float _addTime = 0;
         while (_addTime < time)
         {
-            _addTime += Time.fixedDeltaTime;
+            _addTime += Time.deltaTime;
             _cutoutRange = (_addTime / time);
             _fade.Range = _cutoutRange;
 

@@ -18,10 +18,15 @@ namespace Tests
         {
             typeof(AddressableAsset).GetProperty("IsInitialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             Assert.Throws<Exception>(() => AddressableAsset.Exist("Movie/An/Movie_1"));
+            // The coroutine form waits for a callback-form initialization that is still pending.
+            typeof(AddressableAsset).GetField("_initializeWait", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+            var waiting = AddressableAsset.Initialize();
+            Assert.True(waiting.MoveNext());
 
             bool initialized = false;
             AddressableAsset.Initialize(() => initialized = AddressableAsset.Exist("Movie/An/Movie_1"));
             Assert.True(initialized);
+            Assert.False(waiting.MoveNext());
             Assert.True(AddressableAsset.Exist("Movie/ An/Movie_End_3"));
             Assert.False(AddressableAsset.Exist("Movie/An/Movie_End_1"));
         }

@@ -82,6 +82,8 @@ namespace Tests
             var replacement = _manager.Get(_prefab);
             Assert.True(first == null);
             Assert.True(replacement.gameObject.activeSelf);
+            _manager.Release(replacement);
+            Assert.Same(replacement, _manager.Get(_prefab));
         }
     }
 
@@ -107,10 +109,11 @@ namespace Tests
             N_FadeManager.Instance.SetFadeColor(Color.blue);
             N_FadeManager.Instance.FadeIn(0.5f, () => done = true);
             PlayerLoop.Run(0.25f);
-            Assert.InRange(_image.Range, 0.3f, 0.7f);
+            Assert.InRange(_image.Range, 0.5f, 0.55f);
+            PlayerLoop.Run(0.2f);
             Assert.False(done);
 
-            PlayerLoop.Run(0.25f);
+            PlayerLoop.Run(0.05f);
             Assert.True(done);
             Assert.Equal(1, _image.Range);
             Assert.Equal(1, _image.material.GetFloat("_Range"));
@@ -124,6 +127,8 @@ namespace Tests
             _manager.FadeIn(0.5f, () => first = true);
             PlayerLoop.Run(0.1f);
             _manager.FadeOut(0.2f, () => second = true);
+            PlayerLoop.Run(0.18f);
+            Assert.False(second);
             PlayerLoop.Run(1);
 
             Assert.False(first);

@@ -109,7 +109,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; } = 1f / 60;
-        public static float fixedDeltaTime { get; } = 0.02f;
+        internal static float fixedDeltaTime { get; } = 0.02f;
         internal static float time { get; set; }
         internal static int frameCount { get; set; }
     }

@@ -63,7 +63,8 @@ namespace ObdaNia.Pool
 
         public T Get()
         {
-            // A destroyed entry compares equal to null, so a fresh instance is made instead.
+            // A destroyed entry compares equal to null; it is dropped, so released instances stay reusable.
+            pool.RemoveAll(x => x == null);
             var target = pool.FirstOrDefault(UnUseObjectPredicate);
             if (target == null)
             {

@@ -43,7 +43,8 @@ namespace Script.Addressable
             _initializeWait = true;
             _onCompActions.Add(onCompleted);
 
-            paths = new List<string>();
+            // A reinitialization keeps the names it had until the new list arrives.
+            paths ??= new List<string>();
 
 
             // ①Addressableにあるものは基本DLCに入れて取り出す
@@ -70,12 +71,16 @@ namespace Script.Addressable
 
  
         /// <summary>
-        /// Coroutine form: returns at once if already initialized or a wait is already pending.
+        /// Coroutine form: returns at once if already initialized, and waits for a pending one.
         /// </summary>
         public static IEnumerator Initialize()
         {
             if (IsInitialized) yield break;
-            if (_initializeWait) yield break;
+            if (_initializeWait)
+            {
+                yield return new WaitUntil(() => IsInitialized);
+                yield break;
+            }
 
             Initialize(() => { _initializeWait = false; });
 

@@ -45,6 +45,8 @@ namespace Script.Addressable
                 }
 
                 result = default;
+                // A failed operation is released at once, as there is nothing to hand on.
+                Addressables.Release(load);
                 onError?.Invoke();
             };
         }

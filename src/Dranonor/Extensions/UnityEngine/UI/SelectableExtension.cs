@@ -148,8 +148,8 @@ namespace Dranonor.Extensions.UnityEngine.UI
                         navigation.selectOnDown = selList[i+1][x];   
                     }
 
-                    // A one-item row only takes this branch. With SideLoop on, its left points to
-                    // itself and its right stays null.
+                    // A one-item row only takes this branch, which also gives it the right edge of
+                    // the last item. With SideLoop on, both its left and right point to itself.
                     if (j == 0)
                     {
                         if (navigateSetParam.SideLoop)
@@ -165,6 +165,18 @@ namespace Dranonor.Extensions.UnityEngine.UI
                         if (selList[i].Count>1)
                         {
                             navigation.selectOnRight = selList[i][j+1];  
+                        }
+                        else
+                        {
+                            if (navigateSetParam.SideLoop)
+                            {
+                                navigation.selectOnRight = selList[i][0];
+                            }
+
+                            if (navigateSetParam.RightSelectable != null)
+                            {
+                                navigation.selectOnRight = navigateSetParam.RightSelectable;
+                            }
                         }
                     }
                     else if(j == selList[i].Count-1)
