@@ -102,6 +102,7 @@ namespace Tests
             var output = Run("click CharaWindow1/MotionButton1");
             Assert.Contains("CharaWindow1 start Movie/An/Movie_1", output);
             Assert.Contains("Voice_An start Audio/Voice/An/Movie_1", output);
+            Assert.DoesNotContain("Exception", output);
 
             Run("click TopButton1", "wait 0.5");
             Assert.False(Find<Button>("RightButton3").interactable);
@@ -122,8 +123,8 @@ namespace Tests
             Assert.Contains("Voice_An start Audio/Voice/An/Movie_3", output);
             Assert.Contains("BGS_An start Audio/SE/Movie_3", output);
             Assert.Contains("CharaWindow1 start Movie/An/Movie_End_3", output);
-            Assert.Contains("Voice_An start Audio/Voice/An/Movie_End_3", output);
-            Assert.Contains("BGS_An start Audio/SE/Movie_End_3", output);
+            Assert.Single(output.Split('\n'), line => line.Contains("Voice_An start Audio/Voice/An/Movie_End_3"));
+            Assert.Single(output.Split('\n'), line => line.Contains("BGS_An start Audio/SE/Movie_End_3"));
             Assert.DoesNotContain("Movie/Ka/Movie_3", output);
             Assert.Equal("on", Find<Button>("RightButton3").image.sprite.name);
             Assert.Equal("on", Find<Button>("CharaWindow1/MotionButton3").image.sprite.name);

@@ -375,45 +375,49 @@ namespace _myProject.Script.SceneMain.Phase.Main
                             asyncHandle = null;
                         }
                     }
-                    //再生終了時の処理
-                    setCharaMovieWin.videoPlayer.loopPointReached += source =>
-                    {
-                        // playVideoNo is read when the clip ends, so the end clip, voice and SE
-                        // follow whichever motion is current at that moment. It must index inside
-                        // the end lists, which in trial mode hold only one entry.
-                        int setVideoNo = movieSettingData.playVideoNo;
-                        VideoClip videoClipToPlay = movieSettingData.saveEndVideoClips[setVideoNo];
-                        AudioClip voiceAudioClip = movieSettingData.saveEndVoiceAudioClips[setVideoNo];
-                        AudioClip seAudioClip = movieSettingData.saveEndSeAudioClips[setVideoNo];
-                        // With no end clip for this motion, nothing is changed here; end voice and
-                        // SE are played only together with an end clip.
-                        if (videoClipToPlay != null)
-                        {
-                            setCharaMovieWin.videoPlayer.clip = videoClipToPlay;
-                            setCharaMovieWin.videoPlayer.time = 0;
-
-                            if (voiceAudioClip != null)
-                            {
-                                AudioManager.VoiceManager.PlayParam vParam = new AudioManager.VoiceManager.PlayParam();
-                                // The end voice and SE use setCharaName as their ID, which is the
-                                // same movieFileName the volume sliders use. VolumeChange
-                                // therefore still reaches them.
-                                vParam.ID = setCharaName;
-                                vParam.Volume = MasterLoader.SaveData.charaVoiceVolumeList[movieSettingData.charaNo] * _charaVolSettings[movieSettingData.charaNo];
-                                vParam.LoopFlg = true;
-                                N_AudioManager.Instance.Voice.Play(voiceAudioClip, vParam);
-                            }
-                            if (seAudioClip != null)
-                            {
-                                AudioManager.BgsManager.PlayParam sParam = new AudioManager.BgsManager.PlayParam();
-                                sParam.ID = setCharaName;
-                                sParam.Volume = MasterLoader.SaveData.charaVolumeList[movieSettingData.charaNo];
-                                sParam.LoopFlg = true;
-                                N_AudioManager.Instance.BGS.Play(seAudioClip, sParam);
-                            }
-                        }
-                    };
                 }
+                //再生終了時の処理
+                setCharaMovieWin.videoPlayer.loopPointReached += source =>
+                {
+                    // playVideoNo is read when the clip ends, so the end clip, voice and SE
+                    // follow whichever motion is current at that moment. It must index inside
+                    // the end lists, which in trial mode hold only one entry.
+                    int setVideoNo = movieSettingData.playVideoNo;
+                    VideoClip videoClipToPlay = movieSettingData.saveEndVideoClips[setVideoNo];
+                    AudioClip voiceAudioClip = movieSettingData.saveEndVoiceAudioClips[setVideoNo];
+                    AudioClip seAudioClip = movieSettingData.saveEndSeAudioClips[setVideoNo];
+                    // With no end clip for this motion, nothing is changed here; end voice and
+                    // SE are played only together with an end clip.
+                    if (videoClipToPlay != null)
+                    {
+                        setCharaMovieWin.videoPlayer.clip = videoClipToPlay;
+                        setCharaMovieWin.videoPlayer.time = 0;
+                        // While another character is focused, this one is dimmed to 0.2 as in
+                        // TopChangeBtnAction.
+                        int focusNo = _view.topButtonsView.charaNo;
+                        float volPar = focusNo == -1 || focusNo == movieSettingData.charaNo ? 1.0f : 0.2f;
+
+                        if (voiceAudioClip != null)
+                        {
+                            AudioManager.VoiceManager.PlayParam vParam = new AudioManager.VoiceManager.PlayParam();
+                            // The end voice and SE use setCharaName as their ID, which is the
+                            // same movieFileName the volume sliders use. VolumeChange
+                            // therefore still reaches them.
+                            vParam.ID = setCharaName;
+                            vParam.Volume = MasterLoader.SaveData.charaVoiceVolumeList[movieSettingData.charaNo] * _charaVolSettings[movieSettingData.charaNo] * volPar;
+                            vParam.LoopFlg = true;
+                            N_AudioManager.Instance.Voice.Play(voiceAudioClip, vParam);
+                        }
+                        if (seAudioClip != null)
+                        {
+                            AudioManager.BgsManager.PlayParam sParam = new AudioManager.BgsManager.PlayParam();
+                            sParam.ID = setCharaName;
+                            sParam.Volume = MasterLoader.SaveData.charaVolumeList[movieSettingData.charaNo] * volPar;
+                            sParam.LoopFlg = true;
+                            N_AudioManager.Instance.BGS.Play(seAudioClip, sParam);
+                        }
+                    }
+                };
                 var switchBtns = setCharaMovieWin.motionCngRightBtnsViews.switchBtnViews;
                 for (int setBtnNo = 0; setBtnNo < switchBtns.Count; setBtnNo++)
                 {
