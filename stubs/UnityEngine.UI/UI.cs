@@ -77,18 +77,17 @@ namespace UnityEngine.UI
 
         private float _value;
 
-        public float minValue { get; }
         public float maxValue { get; set; } = 1;
         public bool wholeNumbers { get; set; }
         public SliderEvent onValueChanged { get; } = new SliderEvent();
 
-        /// <summary>Kept inside the range (and whole when wholeNumbers); listeners hear only a change.</summary>
+        /// <summary>Kept within 0 and maxValue (and whole when wholeNumbers); listeners hear only a change.</summary>
         public float value
         {
             get => _value;
             set
             {
-                float v = Math.Clamp(value, minValue, maxValue);
+                float v = Math.Clamp(value, 0, maxValue);
                 if (wholeNumbers) v = (float)Math.Round(v);
                 if (v == _value) return;
                 _value = v;

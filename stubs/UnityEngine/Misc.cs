@@ -10,7 +10,7 @@ namespace UnityEngine
     {
         public static void Log(object message) => Console.WriteLine(message);
 
-        public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);
+        internal static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);
 
         /// <summary>The Scene view is not drawn here.</summary>
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest) { }
