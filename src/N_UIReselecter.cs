@@ -10,27 +10,27 @@ public class N_UIReselecter : MonoBehaviour
 {
     [HideInInspector]
     public GameObject previousSelection;
-    private IEnumerator preIEnumerator1;
-    private IEnumerator preIEnumerator2;
+    private IEnumerator previousSelectionCoroutine;
+    private IEnumerator restrictSelectionCoroutine;
 
     private void Awake()
     {
         // Created once so OnDisable stops the same instances OnEnable started; re-enabling resumes
         // them.
-        preIEnumerator1 = PreviousSelectionSetting();
-        preIEnumerator2 = RestrictSelection();
+        previousSelectionCoroutine = PreviousSelectionSetting();
+        restrictSelectionCoroutine = RestrictSelection();
     }
 
     void OnEnable()
     {
-        StartCoroutine(preIEnumerator1);
-        StartCoroutine(preIEnumerator2);
+        StartCoroutine(previousSelectionCoroutine);
+        StartCoroutine(restrictSelectionCoroutine);
     }
 
     private void OnDisable()
     {
-        StopCoroutine(preIEnumerator1);
-        StopCoroutine(preIEnumerator2);
+        StopCoroutine(previousSelectionCoroutine);
+        StopCoroutine(restrictSelectionCoroutine);
     }
 
     IEnumerator PreviousSelectionSetting()
