@@ -73,8 +73,7 @@ namespace ObdaNia.Pool
             }
 
             target.gameObject.SetActive(true);
-            var obj = (IPoolObjectEventHandler)target;
-            obj?.Initialize();
+            target.Initialize();
 
             return target;
         }
@@ -87,8 +86,7 @@ namespace ObdaNia.Pool
             // Deactivated first, so the instance is already free for the next Get when Release
             // runs.
             target.gameObject.SetActive(false);
-            var obj = (IPoolObjectEventHandler)target;
-            obj?.Release();
+            target.Release();
         }
 
         private bool UnUseObjectPredicate(T x)
