@@ -149,7 +149,6 @@ namespace _myProject.Script.SceneMain.Phase.Main
             });
             for (int clickBtnNo = 0; clickBtnNo < _view.bgmSlider.bgmBtns.Count; clickBtnNo++)
             {
-                var thisObj = this;
                 int ckNo = clickBtnNo;
                 _view.bgmSlider.bgmBtns[clickBtnNo].button.onClick.AddListener(() =>
                 {
@@ -160,15 +159,15 @@ namespace _myProject.Script.SceneMain.Phase.Main
                         PlayIndexBGM(ckNo + 1);
                         MasterLoader.SaveData.playBgmNo = ckNo + 1;
                     }
-                    for (int rt = 0; rt < thisObj._view.bgmSlider.bgmBtns.Count; rt++)
+                    for (int rt = 0; rt < _view.bgmSlider.bgmBtns.Count; rt++)
                     {
                         if (MasterLoader.SaveData.playBgmNo == rt + 1)
                         {
-                            thisObj._view.bgmSlider.bgmBtns[rt].SetOnSprite();
+                            _view.bgmSlider.bgmBtns[rt].SetOnSprite();
                         }
                         else
                         {
-                            thisObj._view.bgmSlider.bgmBtns[rt].SetBaseSprite();
+                            _view.bgmSlider.bgmBtns[rt].SetBaseSprite();
                         }
                     }
                 });
@@ -184,35 +183,33 @@ namespace _myProject.Script.SceneMain.Phase.Main
             });
             for (int setNo = 0; setNo < _view.topButtonsView.topButtons.Count; setNo++)
             {
-                var thisObj = this;
                 int topNo = setNo;
                 _view.topButtonsView.topButtons[setNo].button.onClick.AddListener(() =>
                 {
-                    thisObj.TopChangeBtnAction(topNo);
+                    TopChangeBtnAction(topNo);
                 });
             }
             _view.rightButtonsView.selectNo = -1;
             for (int clickNo = 0; clickNo < _view.rightButtonsView.buttons.Count; clickNo++)
             {
-                var thisObj = this;
                 int pushNo = clickNo;
                 _view.rightButtonsView.buttons[clickNo].button.onClick.AddListener(() =>
                 {
-                    foreach (var kv in thisObj._view.charaMoviesView.movieSettingDatas)
+                    foreach (var kv in _view.charaMoviesView.movieSettingDatas)
                     {
-                        thisObj._view.StartCoroutine(thisObj.MotionCngAction(kv, pushNo));
+                        _view.StartCoroutine(MotionCngAction(kv, pushNo));
                     }
                     // The chosen motion is applied to every character, not only the focused one.
-                    thisObj._view.rightButtonsView.selectNo = pushNo;
-                    for (int rt = 0; rt < thisObj._view.rightButtonsView.buttons.Count; rt++)
+                    _view.rightButtonsView.selectNo = pushNo;
+                    for (int rt = 0; rt < _view.rightButtonsView.buttons.Count; rt++)
                     {
                         if(pushNo == rt)
                         {
-                            thisObj._view.rightButtonsView.buttons[rt].SetOnSprite();
+                            _view.rightButtonsView.buttons[rt].SetOnSprite();
                         }
                         else
                         {
-                            thisObj._view.rightButtonsView.buttons[rt].SetBaseSprite();
+                            _view.rightButtonsView.buttons[rt].SetBaseSprite();
                         }
                     }
                 });
@@ -421,11 +418,10 @@ namespace _myProject.Script.SceneMain.Phase.Main
                 var switchBtns = setCharaMovieWin.motionCngRightBtnsViews.switchBtnViews;
                 for (int setBtnNo = 0; setBtnNo < switchBtns.Count; setBtnNo++)
                 {
-                    var thisObj = this;
                     int pushNo = setBtnNo;
                     switchBtns[setBtnNo].button.onClick.AddListener(() =>
                     {
-                        thisObj._view.StartCoroutine(thisObj.MotionCngAction(movieSettingData, pushNo));
+                        _view.StartCoroutine(MotionCngAction(movieSettingData, pushNo));
                     });
                     if (movieSettingData.playVideoNo == setBtnNo)
                     {
