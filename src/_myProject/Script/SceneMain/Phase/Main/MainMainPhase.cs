@@ -90,15 +90,15 @@ namespace _myProject.Script.SceneMain.Phase.Main
                     }
                     if (voiceAudioClip != null)
                     {
-                        var bgsParam = new AudioManager.VoiceManager.PlayParam();
-                        bgsParam.ID = movieSettingData.movieFileName;
-                        bgsParam.StartTime = startTime;
+                        var voiceParam = new AudioManager.VoiceManager.PlayParam();
+                        voiceParam.ID = movieSettingData.movieFileName;
+                        voiceParam.StartTime = startTime;
                         // Voice volume is the saved slider value times the per-character
                         // multiplier. For example, a slider at 80 for charaNo 3 gives 0.8 * 2.5 =
                         // 2.0.
-                        bgsParam.Volume = MasterLoader.SaveData.charaVoiceVolumeList[movieSettingData.charaNo] * _charaVolSettings[movieSettingData.charaNo];
-                        bgsParam.LoopFlg = true;
-                        N_AudioManager.Instance.Voice.Play(voiceAudioClip, bgsParam);
+                        voiceParam.Volume = MasterLoader.SaveData.charaVoiceVolumeList[movieSettingData.charaNo] * _charaVolSettings[movieSettingData.charaNo];
+                        voiceParam.LoopFlg = true;
+                        N_AudioManager.Instance.Voice.Play(voiceAudioClip, voiceParam);
                     }
                 }
                 else
@@ -136,7 +136,7 @@ namespace _myProject.Script.SceneMain.Phase.Main
             // The BGM slider works in 0..100, while the audio volume is 0..1.
             _view.bgmSlider.slider.mainSlider.value = N_AudioManager.Instance.BGMVolume * 100.0f;
             _view.bgmSlider.text.text = _view.bgmSlider.slider.mainSlider.value.ToString();
-            _view.bgmSlider.slider.mainSlider.onValueChanged.AddListener((float arg0) =>
+            _view.bgmSlider.slider.mainSlider.onValueChanged.AddListener((float value) =>
             {
                 N_AudioManager.Instance.BGMVolume = _view.bgmSlider.slider.mainSlider.value / 100.0f;
                 _view.bgmSlider.text.text = _view.bgmSlider.slider.mainSlider.value.ToString();
@@ -195,9 +195,9 @@ namespace _myProject.Script.SceneMain.Phase.Main
                 int pushNo = clickNo;
                 _view.rightButtonsView.buttons[clickNo].button.onClick.AddListener(() =>
                 {
-                    foreach (var kv in _view.charaMoviesView.movieSettingDatas)
+                    foreach (var movieSettingData in _view.charaMoviesView.movieSettingDatas)
                     {
-                        _view.StartCoroutine(MotionCngAction(kv, pushNo));
+                        _view.StartCoroutine(MotionCngAction(movieSettingData, pushNo));
                     }
                     // The chosen motion is applied to every character, not only the focused one.
                     _view.rightButtonsView.selectNo = pushNo;
@@ -533,9 +533,9 @@ namespace _myProject.Script.SceneMain.Phase.Main
             };
             _view.resetButton.button.onClick.AddListener(() =>
             {
-                foreach (var kv in _view.charaMoviesView.movieSettingDatas)
+                foreach (var movieSettingData in _view.charaMoviesView.movieSettingDatas)
                 {
-                    int setNo = kv.charaNo;
+                    int setNo = movieSettingData.charaNo;
                     // Reset uses scale 0.8, the lower bound of wheel zoom, and position (0,-26).
                     // It saves at once instead of waiting for the next auto-save.
                     MasterLoader.SaveData.charaScaleList[setNo] = 0.8f;
@@ -543,14 +543,14 @@ namespace _myProject.Script.SceneMain.Phase.Main
                     MasterLoader.SaveData.charaPostionList[setNo].y = -26.0f;
 
                     var pos = MasterLoader.SaveData.charaPostionList[setNo];
-                    kv.charaWindowViews.movieGrp.transform.DOScale(Vector3.one * MasterLoader.SaveData.charaScaleList[setNo], 0.2f);
-                    kv.charaWindowViews.movieGrp.transform.DOLocalMove(new Vector3(pos.x, pos.y), 0.2f);
+                    movieSettingData.charaWindowViews.movieGrp.transform.DOScale(Vector3.one * MasterLoader.SaveData.charaScaleList[setNo], 0.2f);
+                    movieSettingData.charaWindowViews.movieGrp.transform.DOLocalMove(new Vector3(pos.x, pos.y), 0.2f);
                 }
                 MasterLoader.SaveData.Save("save.json");
             });
-            foreach (var charaDatas in _view.charaMoviesView.movieSettingDatas)
+            foreach (var movieSettingData in _view.charaMoviesView.movieSettingDatas)
             {
-                _view.StartCoroutine(MotionCngAction(charaDatas, 0));
+                _view.StartCoroutine(MotionCngAction(movieSettingData, 0));
             }
             PlayIndexBGM(MasterLoader.SaveData.playBgmNo);
             yield return new WaitForSeconds(0.5f);
@@ -624,12 +624,12 @@ namespace _myProject.Script.SceneMain.Phase.Main
         {
             // Applies the saved SE and voice volumes scaled by volPar. 1.0 plays at the saved
             // level and 0.2 dims, e.g. a saved SE of 0.5 becomes 0.1 for a character not in focus.
-            void CharaVolumeSetting(MovieSettingData kv, float volPar)
+            void CharaVolumeSetting(MovieSettingData movieSettingData, float volPar)
             {
-                float voiceBaseVol = MasterLoader.SaveData.charaVoiceVolumeList[kv.charaNo] * _charaVolSettings[kv.charaNo];
-                N_AudioManager.Instance.Voice.VolumeChange(kv.movieFileName, voiceBaseVol * volPar);
-                float baseVol = MasterLoader.SaveData.charaVolumeList[kv.charaNo];
-                N_AudioManager.Instance.BGS.VolumeChange(kv.movieFileName, baseVol * volPar);
+                float voiceBaseVol = MasterLoader.SaveData.charaVoiceVolumeList[movieSettingData.charaNo] * _charaVolSettings[movieSettingData.charaNo];
+                N_AudioManager.Instance.Voice.VolumeChange(movieSettingData.movieFileName, voiceBaseVol * volPar);
+                float baseVol = MasterLoader.SaveData.charaVolumeList[movieSettingData.charaNo];
+                N_AudioManager.Instance.BGS.VolumeChange(movieSettingData.movieFileName, baseVol * volPar);
             }
             _view.topButtonsView.charaNo = btnNo;
             float setTime = 0.3f;
@@ -693,7 +693,7 @@ namespace _myProject.Script.SceneMain.Phase.Main
                     //ボタンセット
                     for (int bNo = 0; bNo < rightButtonsView.buttons.Count; bNo++)
                     {
-                        int setNo2 = bNo;
+                        int pushNo = bNo;
                         SwitchBtnView setButton = rightButtonsView.buttons[bNo];
                         setButton.button.image.color = Color.white;
                         if (bNo == movieData.playVideoNo)
@@ -707,7 +707,7 @@ namespace _myProject.Script.SceneMain.Phase.Main
                         setButton.button.onClick.RemoveAllListeners();
                         setButton.button.onClick.AddListener(() =>
                         {
-                            _view.StartCoroutine(MotionCngAction(movieData, setNo2));
+                            _view.StartCoroutine(MotionCngAction(movieData, pushNo));
                             foreach (var bt in rightButtonsView.buttons)
                             {
                                 if (bt == setButton)
@@ -778,22 +778,22 @@ namespace _myProject.Script.SceneMain.Phase.Main
             if (btnNo == 0)
             {
                 var setCharaMovieWin = _view.charaMoviesView.movieSettingDatas[0].charaWindowViews;
-                var camWin = _view.charaMoviesView.movieSettingDatas[1].charaWindowViews;
-                camWin.canvas.sortingOrder = 0;
+                var sideWin = _view.charaMoviesView.movieSettingDatas[1].charaWindowViews;
+                sideWin.canvas.sortingOrder = 0;
                 var setPosData = _saveTransformData.GetPostionData(setCharaMovieWin.gameObject);
-                camWin.transform.DOLocalMove(setPosData.localPosition, setTime);
-                camWin.charaMaskImage.rectTransform.DOSizeDelta(camWin.firstSize, setTime);
+                sideWin.transform.DOLocalMove(setPosData.localPosition, setTime);
+                sideWin.charaMaskImage.rectTransform.DOSizeDelta(sideWin.firstSize, setTime);
             }
             // When the fourth character is focused, the third window is likewise moved onto the
             // fourth window's recorded slot.
             if (btnNo == 3)
             {
                 var setCharaMovieWin = _view.charaMoviesView.movieSettingDatas[3].charaWindowViews;
-                var camWin = _view.charaMoviesView.movieSettingDatas[2].charaWindowViews;
-                camWin.canvas.sortingOrder = 0;
+                var sideWin = _view.charaMoviesView.movieSettingDatas[2].charaWindowViews;
+                sideWin.canvas.sortingOrder = 0;
                 var setPosData = _saveTransformData.GetPostionData(setCharaMovieWin.gameObject);
-                camWin.transform.DOLocalMove(setPosData.localPosition, setTime);
-                camWin.charaMaskImage.rectTransform.DOSizeDelta(camWin.firstSize, setTime);
+                sideWin.transform.DOLocalMove(setPosData.localPosition, setTime);
+                sideWin.charaMaskImage.rectTransform.DOSizeDelta(sideWin.firstSize, setTime);
             }
         }
     }
