@@ -126,7 +126,7 @@ namespace _myProject.Script.SceneMain.Phase.Main
             {
                 _saveCounter = MainMainPhase.SaveFlame;
                 N_AudioManager.Instance.AudioSettingSave();
-                MasterLoader.SaveData.Save("save.json");
+                MasterLoader.SaveData.Save(SaveData.FileName);
             }
         }
 
@@ -546,7 +546,7 @@ namespace _myProject.Script.SceneMain.Phase.Main
                     movieSettingData.charaWindowViews.movieGrp.transform.DOScale(Vector3.one * MasterLoader.SaveData.charaScaleList[setNo], 0.2f);
                     movieSettingData.charaWindowViews.movieGrp.transform.DOLocalMove(new Vector3(pos.x, pos.y), 0.2f);
                 }
-                MasterLoader.SaveData.Save("save.json");
+                MasterLoader.SaveData.Save(SaveData.FileName);
             });
             foreach (var movieSettingData in _view.charaMoviesView.movieSettingDatas)
             {
@@ -583,7 +583,7 @@ namespace _myProject.Script.SceneMain.Phase.Main
         private static void PlayIndexBGM(int No)
         {
             // Builds the address from the 1-based number, e.g. No = 2 gives "Audio/BGM/BGM2".
-            string bgmName = $"Audio/BGM/{string.Format("BGM{0}", No)}";
+            string bgmName = $"Audio/BGM/BGM{No}";
             var param = new AudioManager.BgmManager.PlayParam();
             param.FadeInTime = 1.0f;
             N_AudioManager.Instance.BGM.Play(bgmName, param);
