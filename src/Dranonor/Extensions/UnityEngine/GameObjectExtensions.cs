@@ -102,8 +102,8 @@ namespace Dranonor.Extensions.UnityEngine
         /// </summary>
         public static float GetAngle2D(this GameObject self,GameObject target)
         {
-            Vector2 playerpos = target.transform.position - self.transform.position;
-            return( Mathf.Atan2( playerpos.y, playerpos.x ) * Mathf.Rad2Deg );
+            Vector2 pos = target.transform.position - self.transform.position;
+            return( Mathf.Atan2( pos.y, pos.x ) * Mathf.Rad2Deg );
         }
 
 

@@ -70,46 +70,46 @@ namespace Dranonor.Extensions.UnityEngine
             // This dead zone is checked per axis. (0.09, 0.09) counts as no input, while (0.1, 0)
             // passes.
             if (Math.Abs(self.x) < 0.1f && Math.Abs(self.y) < 0.1f) return false;
-            var dProductRad = self.GetRad();
-            var dProductDeg = (dProductRad*180.0)/Math.PI;
+            var angleRad = self.GetRad();
+            var angleDeg = (angleRad*180.0)/Math.PI;
                     
             // Once 入力角度 is above 45, neighbouring checks overlap and one stick position can count
             // as both Up and Right. At exactly 45, a diagonal counts as neither.
-            return dProductDeg > 90-入力角度 && dProductDeg < 90+入力角度;
+            return angleDeg > 90-入力角度 && angleDeg < 90+入力角度;
         }
 
         public static bool RightCheck(this Vector2 self, float 入力角度 = 30.0f)
         {
             if (Math.Abs(self.x) < 0.1f && Math.Abs(self.y) < 0.1f) return false;
             
-            var dProductRad = self.GetRad();
-            var dProductDeg = (dProductRad*180.0)/Math.PI;
+            var angleRad = self.GetRad();
+            var angleDeg = (angleRad*180.0)/Math.PI;
                     
             // The default accepts angles strictly between -30 and 30 degrees.
-            return dProductDeg > 0-入力角度 && dProductDeg < 0+入力角度;
+            return angleDeg > 0-入力角度 && angleDeg < 0+入力角度;
         }
 
         public static bool DownCheck(this Vector2 self, float 入力角度 = 30.0f)
         {
             if (Math.Abs(self.x) < 0.1f && Math.Abs(self.y) < 0.1f) return false;
             
-            var dProductRad = self.GetRad();
-            var dProductDeg = (dProductRad*180.0)/Math.PI;
+            var angleRad = self.GetRad();
+            var angleDeg = (angleRad*180.0)/Math.PI;
             
             // The default accepts angles strictly between -120 and -60 degrees.
-            return dProductDeg > -90-入力角度 && dProductDeg < -90+入力角度;
+            return angleDeg > -90-入力角度 && angleDeg < -90+入力角度;
         }
 
         public static bool LeftCheck(this Vector2 self, float 入力角度 = 30.0f)
         {
             if (Math.Abs(self.x) < 0.1f && Math.Abs(self.y) < 0.1f) return false;
             
-            var dProductRad = self.GetRad();
-            var dProductDeg = (dProductRad*180.0)/Math.PI;
+            var angleRad = self.GetRad();
+            var angleDeg = (angleRad*180.0)/Math.PI;
                     
             // Left straddles the ±180 seam, so this uses OR. The default accepts angles above 150
             // or below -150.
-            return dProductDeg > 180-入力角度 || dProductDeg < -180+入力角度;
+            return angleDeg > 180-入力角度 || angleDeg < -180+入力角度;
         }
     }
 
